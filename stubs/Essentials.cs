@@ -1,0 +1,46 @@
+// Stand-in for Xamarin.Essentials on a phone, which this machine lacks: only the members that the app calls.
+using System;
+using System.Collections.Generic;
+using System.Threading.Tasks;
+
+namespace Xamarin.Essentials
+{
+    public enum PermissionStatus { Unknown, Denied, Disabled, Granted, Restricted }
+
+    public static class Permissions
+    {
+        public class Camera { }
+
+        // What the device has recorded; a fresh install has granted nothing.
+        public static readonly Dictionary<Type, PermissionStatus> Statuses = new Dictionary<Type, PermissionStatus>();
+
+        // What the device's user answers at the system prompt.
+        public static PermissionStatus UserAnswer = PermissionStatus.Denied;
+
+        public static Task<PermissionStatus> CheckStatusAsync<TPermission>() =>
+            Task.FromResult(Statuses.TryGetValue(typeof(TPermission), out var status) ? status : PermissionStatus.Denied);
+
+        public static Task<PermissionStatus> RequestAsync<TPermission>()
+        {
+            Statuses[typeof(TPermission)] = UserAnswer;
+            return CheckStatusAsync<TPermission>();
+        }
+    }
+
+    public static class Browser
+    {
+        public static readonly List<string> Opened = new List<string>();
+
+        public static Task OpenAsync(string uri)
+        {
+            Console.WriteLine($"Browser opens {uri}");
+            Opened.Add(uri);
+            return Task.CompletedTask;
+        }
+    }
+
+    public static class Platform
+    {
+        public static Android.App.Activity CurrentActivity { get; internal set; }
+    }
+}

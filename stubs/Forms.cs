@@ -1,0 +1,87 @@
+// Stand-in for Xamarin.Forms' Android platform, with no screen: starts the app as Android does, shows each
+// page by sending it Appearing, and shows each alert by printing it and answering it.
+using System;
+using System.IO;
+using System.Reflection;
+using System.Threading;
+using System.Threading.Tasks;
+using Xamarin.Forms.Internals;
+
+namespace Xamarin.Forms
+{
+    public static class Forms
+    {
+        public static bool IsInitialized { get; private set; }
+
+        // The button that the device's user presses in an alert: accept when true, else cancel.
+        public static bool AcceptAlerts;
+        public static AlertArguments LastAlert;
+
+        public static void Init()
+        {
+            if (IsInitialized)
+                return;
+            IsInitialized = true;
+            // Android loads every assembly of the app at start.
+            foreach (var file in Directory.GetFiles(AppContext.BaseDirectory, "*.dll"))
+                try { Assembly.LoadFrom(file); } catch (BadImageFormatException) { }
+            Device.PlatformServices = new PlatformServices();
+            DependencyService.Register<ISystemResourcesProvider, SystemResourcesProvider>();
+            MessagingCenter.Subscribe<Page, AlertArguments>(typeof(Forms), Page.AlertSignalName, (page, alert) =>
+            {
+                LastAlert = alert;
+                var accept = AcceptAlerts && alert.Accept != null;
+                Console.WriteLine($"Alert \"{alert.Title}\": {alert.Message} [{(accept ? alert.Accept : alert.Cancel)}]");
+                alert.SetResult(accept);
+            });
+        }
+
+        public static void LoadApplication(Application application)
+        {
+            Essentials.Platform.CurrentActivity = new Android.App.Activity();
+            application.DescendantAdded += (sender, e) =>
+            {
+                if (e.Element is Page page)
+                    page.IsPlatformEnabled = true;
+            };
+            application.PropertyChanged += (sender, e) =>
+            {
+                if (e.PropertyName == nameof(Application.MainPage))
+                    Show(application.MainPage);
+            };
+            Show(application.MainPage);
+        }
+
+        static void Show(Page page)
+        {
+            page.IsPlatformEnabled = true;
+            page.SendAppearing();
+        }
+
+        class SystemResourcesProvider : ISystemResourcesProvider
+        {
+            public IResourceDictionary GetSystemResources() => new ResourceDictionary();
+        }
+
+        class PlatformServices : IPlatformServices
+        {
+            public bool IsInvokeRequired => false;
+            public string RuntimePlatform => Device.Android;
+            public OSAppTheme RequestedTheme => OSAppTheme.Light;
+            public void BeginInvokeOnMainThread(Action action) => action();
+            public Assembly[] GetAssemblies() => AppDomain.CurrentDomain.GetAssemblies();
+            // No screen: one text size for all.
+            public double GetNamedSize(NamedSize size, Type targetElementType, bool useOldSizes) => 14;
+            public Ticker CreateTicker() => throw new NotSupportedException();
+            public string GetHash(string input) => throw new NotSupportedException();
+            public string GetMD5Hash(string input) => throw new NotSupportedException();
+            public Color GetNamedColor(string name) => throw new NotSupportedException();
+            public SizeRequest GetNativeSize(VisualElement view, double widthConstraint, double heightConstraint) => throw new NotSupportedException();
+            public Task<Stream> GetStreamAsync(Uri uri, CancellationToken cancellationToken) => throw new NotSupportedException();
+            public IIsolatedStorageFile GetUserStoreForApplication() => throw new NotSupportedException();
+            public void OpenUriAction(Uri uri) => throw new NotSupportedException();
+            public void QuitApplication() => throw new NotSupportedException();
+            public void StartTimer(TimeSpan interval, Func<bool> callback) => throw new NotSupportedException();
+        }
+    }
+}
