@@ -1,12 +1,14 @@
 using Android.Runtime;
 
+[assembly: Xamarin.Forms.Dependency(typeof(LorraNix.Droid.Services.MiscServices))]
+
 namespace LorraNix.Droid.Services
 {
     internal class MiscServices : LorraNix.Services.IMiscServices
     {
         public void KillApplication()
         {
-            var act = (Android.App.Activity)Android.App.Application.Context;
+            var act = Xamarin.Essentials.Platform.CurrentActivity;
             // Finishes this activity and every activity below it sharing its task affinity.
             act.FinishAffinity();
         }

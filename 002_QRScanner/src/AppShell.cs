@@ -1,0 +1,8 @@
+using Xamarin.Forms;
+
+namespace QR_Scanner
+{
+    public class AppShell : Shell
+    {
+    }
+}

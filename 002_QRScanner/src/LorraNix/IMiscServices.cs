@@ -1,0 +1,7 @@
+namespace LorraNix.Services
+{
+    public interface IMiscServices
+    {
+        void KillApplication();
+    }
+}
