@@ -11,20 +11,15 @@ namespace Xamarin.Essentials
     {
         public class Camera { }
 
-        // What the device has recorded; a fresh install has granted nothing.
-        public static readonly Dictionary<Type, PermissionStatus> Statuses = new Dictionary<Type, PermissionStatus>();
+        // What the device has recorded for the camera; a fresh install has not allowed it.
+        public static PermissionStatus CameraStatus = PermissionStatus.Denied;
 
         // What the device's user answers at the system prompt.
         public static PermissionStatus UserAnswer = PermissionStatus.Denied;
 
-        public static Task<PermissionStatus> CheckStatusAsync<TPermission>() =>
-            Task.FromResult(Statuses.TryGetValue(typeof(TPermission), out var status) ? status : PermissionStatus.Denied);
+        public static Task<PermissionStatus> CheckStatusAsync<TPermission>() => Task.FromResult(CameraStatus);
 
-        public static Task<PermissionStatus> RequestAsync<TPermission>()
-        {
-            Statuses[typeof(TPermission)] = UserAnswer;
-            return CheckStatusAsync<TPermission>();
-        }
+        public static Task<PermissionStatus> RequestAsync<TPermission>() => Task.FromResult(CameraStatus = UserAnswer);
     }
 
     public static class Browser

@@ -11,7 +11,7 @@ namespace Xamarin.Forms
 {
     public static class Forms
     {
-        public static bool IsInitialized { get; private set; }
+        static bool initialized;
 
         // The button that the device's user presses in an alert: accept when true, else cancel.
         public static bool AcceptAlerts;
@@ -19,9 +19,9 @@ namespace Xamarin.Forms
 
         public static void Init()
         {
-            if (IsInitialized)
+            if (initialized)
                 return;
-            IsInitialized = true;
+            initialized = true;
             // Android loads every assembly of the app at start.
             foreach (var file in Directory.GetFiles(AppContext.BaseDirectory, "*.dll"))
                 try { Assembly.LoadFrom(file); } catch (BadImageFormatException) { }
@@ -57,31 +57,31 @@ namespace Xamarin.Forms
             page.IsPlatformEnabled = true;
             page.SendAppearing();
         }
+    }
 
-        class SystemResourcesProvider : ISystemResourcesProvider
-        {
-            public IResourceDictionary GetSystemResources() => new ResourceDictionary();
-        }
+    class SystemResourcesProvider : ISystemResourcesProvider
+    {
+        public IResourceDictionary GetSystemResources() => new ResourceDictionary();
+    }
 
-        class PlatformServices : IPlatformServices
-        {
-            public bool IsInvokeRequired => false;
-            public string RuntimePlatform => Device.Android;
-            public OSAppTheme RequestedTheme => OSAppTheme.Light;
-            public void BeginInvokeOnMainThread(Action action) => action();
-            public Assembly[] GetAssemblies() => AppDomain.CurrentDomain.GetAssemblies();
-            // No screen: one text size for all.
-            public double GetNamedSize(NamedSize size, Type targetElementType, bool useOldSizes) => 14;
-            public Ticker CreateTicker() => throw new NotSupportedException();
-            public string GetHash(string input) => throw new NotSupportedException();
-            public string GetMD5Hash(string input) => throw new NotSupportedException();
-            public Color GetNamedColor(string name) => throw new NotSupportedException();
-            public SizeRequest GetNativeSize(VisualElement view, double widthConstraint, double heightConstraint) => throw new NotSupportedException();
-            public Task<Stream> GetStreamAsync(Uri uri, CancellationToken cancellationToken) => throw new NotSupportedException();
-            public IIsolatedStorageFile GetUserStoreForApplication() => throw new NotSupportedException();
-            public void OpenUriAction(Uri uri) => throw new NotSupportedException();
-            public void QuitApplication() => throw new NotSupportedException();
-            public void StartTimer(TimeSpan interval, Func<bool> callback) => throw new NotSupportedException();
-        }
+    class PlatformServices : IPlatformServices
+    {
+        public bool IsInvokeRequired => false;
+        public string RuntimePlatform => Device.Android;
+        public OSAppTheme RequestedTheme => OSAppTheme.Light;
+        public void BeginInvokeOnMainThread(Action action) => action();
+        public Assembly[] GetAssemblies() => AppDomain.CurrentDomain.GetAssemblies();
+        // No screen: one text size for all.
+        public double GetNamedSize(NamedSize size, Type targetElementType, bool useOldSizes) => 14;
+        public Ticker CreateTicker() => throw new NotSupportedException();
+        public string GetHash(string input) => throw new NotSupportedException();
+        public string GetMD5Hash(string input) => throw new NotSupportedException();
+        public Color GetNamedColor(string name) => throw new NotSupportedException();
+        public SizeRequest GetNativeSize(VisualElement view, double widthConstraint, double heightConstraint) => throw new NotSupportedException();
+        public Task<Stream> GetStreamAsync(Uri uri, CancellationToken cancellationToken) => throw new NotSupportedException();
+        public IIsolatedStorageFile GetUserStoreForApplication() => throw new NotSupportedException();
+        public void OpenUriAction(Uri uri) => throw new NotSupportedException();
+        public void QuitApplication() => throw new NotSupportedException();
+        public void StartTimer(TimeSpan interval, Func<bool> callback) => throw new NotSupportedException();
     }
 }

@@ -21,7 +21,7 @@ public class PermissionGateTests
     public void CameraAllowedShellReplacesGate()
     {
         Forms.Init();
-        Permissions.Statuses[typeof(Permissions.Camera)] = PermissionStatus.Granted;
+        Permissions.CameraStatus = PermissionStatus.Granted;
         var app = new App();
         var gate = app.MainPage;
         Forms.LoadApplication(app);
