@@ -64,24 +64,25 @@ namespace Xamarin.Forms
         public IResourceDictionary GetSystemResources() => new ResourceDictionary();
     }
 
+    // No screen: one text size, and nothing that draws.
     class PlatformServices : IPlatformServices
     {
+        static Exception NoScreen => new NotSupportedException();
         public bool IsInvokeRequired => false;
         public string RuntimePlatform => Device.Android;
         public OSAppTheme RequestedTheme => OSAppTheme.Light;
         public void BeginInvokeOnMainThread(Action action) => action();
         public Assembly[] GetAssemblies() => AppDomain.CurrentDomain.GetAssemblies();
-        // No screen: one text size for all.
         public double GetNamedSize(NamedSize size, Type targetElementType, bool useOldSizes) => 14;
-        public Ticker CreateTicker() => throw new NotSupportedException();
-        public string GetHash(string input) => throw new NotSupportedException();
-        public string GetMD5Hash(string input) => throw new NotSupportedException();
-        public Color GetNamedColor(string name) => throw new NotSupportedException();
-        public SizeRequest GetNativeSize(VisualElement view, double widthConstraint, double heightConstraint) => throw new NotSupportedException();
-        public Task<Stream> GetStreamAsync(Uri uri, CancellationToken cancellationToken) => throw new NotSupportedException();
-        public IIsolatedStorageFile GetUserStoreForApplication() => throw new NotSupportedException();
-        public void OpenUriAction(Uri uri) => throw new NotSupportedException();
-        public void QuitApplication() => throw new NotSupportedException();
-        public void StartTimer(TimeSpan interval, Func<bool> callback) => throw new NotSupportedException();
+        public Ticker CreateTicker() => throw NoScreen;
+        public string GetHash(string input) => throw NoScreen;
+        public string GetMD5Hash(string input) => throw NoScreen;
+        public Color GetNamedColor(string name) => throw NoScreen;
+        public SizeRequest GetNativeSize(VisualElement view, double widthConstraint, double heightConstraint) => throw NoScreen;
+        public Task<Stream> GetStreamAsync(Uri uri, CancellationToken cancellationToken) => throw NoScreen;
+        public IIsolatedStorageFile GetUserStoreForApplication() => throw NoScreen;
+        public void OpenUriAction(Uri uri) => throw NoScreen;
+        public void QuitApplication() => throw NoScreen;
+        public void StartTimer(TimeSpan interval, Func<bool> callback) => throw NoScreen;
     }
 }

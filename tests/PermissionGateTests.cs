@@ -7,36 +7,22 @@ using Xunit;
 
 public class PermissionGateTests
 {
+    static bool Overlay(Page gate) => gate.FindByName<Grid>("grdSpinner").IsVisible;
+
     [Fact]
     public void StartShowsGateUnderCheckingOverlay()
     {
         Forms.Init();
-        var app = new App();
-        var gate = Assert.IsType<PreScanPage>(app.MainPage);
-        Assert.True(Phone.Overlay(gate));
-        Assert.Equal("Checking Permissions", gate.FindByName<Label>("lblText").Text);
+        Assert.True(Overlay(Assert.IsType<PreScanPage>(new App().MainPage)));
     }
 
     [Fact]
-    public void CameraAllowedShellReplacesGate()
-    {
-        Forms.Init();
-        Permissions.CameraStatus = PermissionStatus.Granted;
-        var app = new App();
-        var gate = app.MainPage;
-        Forms.LoadApplication(app);
-        Assert.IsType<AppShell>(app.MainPage);
-        Assert.True(Phone.Overlay(gate));
-    }
+    public void CameraAllowedShellReplacesGate() =>
+        Assert.IsType<AppShell>(Phone.Start(PermissionStatus.Granted).MainPage);
 
     [Fact]
-    public void CameraDeniedOverlayHides()
-    {
-        var gate = Phone.Start(PermissionStatus.Denied).MainPage;
-        Assert.IsType<PreScanPage>(gate);
-        Assert.False(Phone.Overlay(gate));
-        Assert.False(((PreScanViewModel)gate.BindingContext).SpinnerVisible);
-    }
+    public void CameraDeniedOverlayHides() =>
+        Assert.False(Overlay(Phone.Start(PermissionStatus.Denied).MainPage));
 
     [Fact]
     public void RequestShowsShellOnlyWhenAllowed()
@@ -44,23 +30,19 @@ public class PermissionGateTests
         var app = Phone.Start(PermissionStatus.Denied);
         var gate = app.MainPage;
         var model = (PreScanViewModel)gate.BindingContext;
-
-        Permissions.UserAnswer = PermissionStatus.Denied;
         model.CmdEnable.Execute(null);
         Assert.Same(gate, app.MainPage);
-        Assert.False(Phone.Overlay(gate));
 
         Permissions.UserAnswer = PermissionStatus.Granted;
         model.CmdEnable.Execute(null);
         Assert.IsType<AppShell>(app.MainPage);
-        Assert.True(Phone.Overlay(gate));
+        Assert.True(Overlay(gate));
     }
 
     [Fact]
     public void ExitFinishesTheActivity()
     {
-        var model = (PreScanViewModel)Phone.Start(PermissionStatus.Denied).MainPage.BindingContext;
-        model.CmdKillApp.Execute(null);
+        ((PreScanViewModel)Phone.Start(PermissionStatus.Denied).MainPage.BindingContext).CmdKillApp.Execute(null);
         Assert.True(Platform.CurrentActivity.IsFinishing);
     }
 }

@@ -1,8 +1,12 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Threading;
 using QR_Scanner;
+using QR_Scanner.Models;
+using QR_Scanner.ViewModels;
+using SQLite;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 
@@ -22,10 +26,28 @@ static class Phone
         Permissions.CameraStatus = camera;
         var app = new App();
         Forms.LoadApplication(app);
+        Forms.AcceptAlerts = false;
         return app;
     }
 
-    public static bool Overlay(Page gate) => gate.FindByName<Grid>("grdSpinner").IsVisible;
-
     public static void WaitUntil(Func<bool> done) => Xunit.Assert.True(SpinWait.SpinUntil(done, 5000));
+
+    // Saves a scan, starts the app with the camera allowed and taps the scan's row in the history.
+    public static (Shell, ItemDetailViewModel, Item) Open(string text, ZXing.BarcodeFormat format)
+    {
+        var item = new Item { Text = text, Timestamp = DateTime.Now.Ticks, BarcodeFormat = (int)format };
+        using (var database = new SQLiteConnection(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "Items.db3")))
+        {
+            database.CreateTable<Item>();
+            database.Insert(item);
+        }
+        var shell = (Shell)Start(PermissionStatus.Granted).MainPage;
+        var list = shell.CurrentPage.FindByName<ListView>("lstItems");
+        Cell row = null;
+        WaitUntil(() => (row = list.TemplatedItems.FirstOrDefault(cell => ((Item)cell.BindingContext).Id == item.Id)) != null);
+        list.NotifyRowTapped(list.TemplatedItems.IndexOf(row), row);
+        var details = (ItemDetailViewModel)shell.CurrentPage.BindingContext;
+        WaitUntil(() => details.Type != null);
+        return (shell, details, item);
+    }
 }

@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using System.ComponentModel;
 using System.Runtime.CompilerServices;
 
@@ -6,22 +5,19 @@ namespace LorraNix.ViewModels
 {
     public class BaseViewModel : INotifyPropertyChanged
     {
-        private string title = string.Empty;
+        private string title;
         public string Title
         {
             get => title;
             set => SetProperty(ref title, value);
         }
 
-        protected bool SetProperty<T>(ref T backingStore, T value, [CallerMemberName] string propertyName = "")
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        protected void SetProperty<T>(ref T backingStore, T value, [CallerMemberName] string propertyName = null)
         {
-            if (EqualityComparer<T>.Default.Equals(backingStore, value))
-                return false;
             backingStore = value;
             PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
-            return true;
         }
-
-        public event PropertyChangedEventHandler PropertyChanged;
     }
 }

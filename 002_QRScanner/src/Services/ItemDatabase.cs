@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Threading.Tasks;
 using QR_Scanner.Models;
 using SQLite;
@@ -13,6 +14,8 @@ namespace QR_Scanner.Services
             database = new SQLiteAsyncConnection(dbPath);
             database.CreateTableAsync<Item>().Wait();
         }
+
+        public Task<List<Item>> GetItemsAsync() => database.Table<Item>().ToListAsync();
 
         public Task<Item> GetItemAsync(int id) => database.Table<Item>().Where(i => i.Id == id).FirstOrDefaultAsync();
 

@@ -8,7 +8,7 @@ namespace QR_Scanner.ViewModels
 {
     public class PreScanViewModel : BaseViewModel
     {
-        // The "Checking Permissions" overlay covers the page until the check hides it.
+        // The overlay covers the page while the permission is checked.
         private bool spinnerVisible = true;
         public bool SpinnerVisible
         {
@@ -22,13 +22,10 @@ namespace QR_Scanner.ViewModels
         public PreScanViewModel()
         {
             Title = "Camera Permissions";
-
             CmdKillApp = new Command(() => DependencyService.Get<IMiscServices>().KillApplication());
-
             CmdEnable = new Command(async () =>
             {
-                var status = await Permissions.RequestAsync<Permissions.Camera>();
-                if (status == PermissionStatus.Granted)
+                if (await Permissions.RequestAsync<Permissions.Camera>() == PermissionStatus.Granted)
                 {
                     SpinnerVisible = true;
                     App.Current.MainPage = new AppShell();
