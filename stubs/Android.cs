@@ -10,7 +10,6 @@ namespace Android.App
     {
         public bool IsFinishing { get; private set; }
 
-        // Finishes this activity and the ones below it in its task.
         public void FinishAffinity() => IsFinishing = true;
     }
 }

@@ -1,11 +1,11 @@
-// Stand-in for Xamarin.Essentials on a phone, which this machine lacks: only the members that the app calls.
+// Stand-in for Xamarin.Essentials on a phone: only the members that the app calls.
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 
 namespace Xamarin.Essentials
 {
-    public enum PermissionStatus { Unknown, Denied, Disabled, Granted, Restricted }
+    public enum PermissionStatus { Denied, Granted }
 
     public static class Permissions
     {

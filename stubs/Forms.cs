@@ -1,5 +1,4 @@
-// Stand-in for Xamarin.Forms' Android platform, with no screen: starts the app as Android does, shows each
-// page by sending it Appearing, and shows each alert by printing it and answering it.
+// Stand-in for Xamarin.Forms' Android platform, with no screen: pages get Appearing, alerts are printed.
 using System;
 using System.IO;
 using System.Reflection;
@@ -13,7 +12,7 @@ namespace Xamarin.Forms
     {
         static bool initialized;
 
-        // The button that the device's user presses in an alert: accept when true, else cancel.
+        // Whether the user presses an alert's accept button.
         public static bool AcceptAlerts;
         public static AlertArguments LastAlert;
 
@@ -39,11 +38,6 @@ namespace Xamarin.Forms
         public static void LoadApplication(Application application)
         {
             Essentials.Platform.CurrentActivity = new Android.App.Activity();
-            application.DescendantAdded += (sender, e) =>
-            {
-                if (e.Element is Page page)
-                    page.IsPlatformEnabled = true;
-            };
             application.PropertyChanged += (sender, e) =>
             {
                 if (e.PropertyName == nameof(Application.MainPage))

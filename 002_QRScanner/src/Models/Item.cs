@@ -7,9 +7,8 @@ namespace QR_Scanner.Models
         [PrimaryKey, AutoIncrement]
         public int Id { get; set; }
         public string Text { get; set; }
-        // DateTime ticks of the scan.
+        // Ticks of the scan time.
         public long Timestamp { get; set; }
-        // The ZXing.BarcodeFormat value.
         public int BarcodeFormat { get; set; }
     }
 }
