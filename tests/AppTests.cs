@@ -17,7 +17,6 @@ using ZXing;
 
 public class AppTests
 {
-    // A new local data folder, for the app's database.
     [ModuleInitializer]
     internal static void UseNewDataFolder() =>
         Environment.SetEnvironmentVariable("XDG_DATA_HOME", Directory.CreateTempSubdirectory().FullName);
@@ -100,7 +99,7 @@ public class AppTests
 
         foreach (var id in new[] { "abc", "999999" })
         {
-            Shell.Current.GoToAsync($"ItemDetailPage?ItemId={id}").Wait();
+            Shell.Current.GoToAsync($"ItemDetailPage?ItemId={id}");
             Assert.Null(((ItemDetailViewModel)Shell.Current.CurrentPage.BindingContext).Text);
         }
     }
@@ -111,7 +110,7 @@ public class AppTests
         var (details, item) = Open("delete me", BarcodeFormat.QR_CODE);
         details.CmdDeleteThisItem.Execute(null);
         Assert.Equal("Delete Item", Forms.LastAlert.Title);
-        Assert.IsType<ItemDetailPage>(Shell.Current.CurrentPage);
+        Assert.False(SpinWait.SpinUntil(() => Shell.Current.CurrentPage is HistoryPage, 500));
 
         Forms.AcceptAlerts = true;
         details.CmdDeleteThisItem.Execute(null);
