@@ -89,8 +89,7 @@ namespace QR_Scanner.ViewModels
         {
             try
             {
-                // A non-numeric id, or any failure while reading the item, lands in the empty
-                // catch, and every displayed property keeps its previous value.
+                // A non-numeric id, or any failure while reading the item, ends in an alert.
                 item = await App.Database.GetItemAsync(Int32.Parse(itemId));
                 // Timestamp is read as a tick count.
                 var timestamp = new DateTime(item.Timestamp);
@@ -103,6 +102,7 @@ namespace QR_Scanner.ViewModels
 			}
             catch (Exception)
             {
+                await App.Current.DisplayAlert("Unknown Item", "This item could not be loaded.", "Close");
             }
         }
 		public ICommand CmdDeleteThisItem { get; set; }
@@ -121,7 +121,7 @@ namespace QR_Scanner.ViewModels
 			CmdDeleteThisItem = new Command(async () =>
 			{
 				var safetyCheck = await App.Current.DisplayAlert("Delete Item", "Are you sure you want to delete this item from your history?", "Delete", "Cancel");
-				if (safetyCheck)
+				if (safetyCheck && item != null)
                 {
 					await App.Database.DeleteItemAsync(item);
 					// ".." goes back one level after the row is deleted, so the page never shows a
