@@ -45,11 +45,11 @@ namespace QR_Scanner.ViewModels
 			set => SetProperty(ref websiteButtonVisible, value);
 		}
 
-		private bool _BarCodeLookupButtonVisible;
+		private bool barCodeLookupButtonVisible;
 		public bool BarCodeLookupButtonVisible
 		{
-			get => _BarCodeLookupButtonVisible;
-			set => SetProperty(ref _BarCodeLookupButtonVisible, value);
+			get => barCodeLookupButtonVisible;
+			set => SetProperty(ref barCodeLookupButtonVisible, value);
 		}
 		
 		private string description;
