@@ -8,9 +8,8 @@ namespace LorraNix.Droid.Services
     {
         public void KillApplication()
         {
-            var act = Xamarin.Essentials.Platform.CurrentActivity;
             // Finishes this activity and every activity below it sharing its task affinity.
-            act.FinishAffinity();
+            Xamarin.Essentials.Platform.CurrentActivity.FinishAffinity();
         }
     }
 }
