@@ -58,8 +58,7 @@ namespace QR_Scanner.ViewModels
 			get => description;
 			set
             {
-				// UrlDecode turns '+' into a space and expands escapes, so "a+b%21" becomes "a
-				// b!".
+				// UrlDecode turns '+' into a space and expands escapes: "a+b%21" becomes "a b!".
 				if (!String.IsNullOrEmpty(value))
                 {
 					// Web decode the text ;)
